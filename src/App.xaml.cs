@@ -3,6 +3,7 @@ using System.Windows.Media;
 
 using SciChart.Charting.Visuals;
 using SciChart.Core.Framework;
+using SciChart.Core.Utility;
 
 using Direct3D10CompatibilityHelper = SciChart.Drawing.DirectX.Context.D3D10.Direct3D10CompatibilityHelper;
 
@@ -13,5 +14,10 @@ namespace SciChartPerfTester
     /// </summary>
     public partial class App : Application
     {
+        public App()
+        {
+            // Hands the charting library's own messages to Log.D.
+            SciChartLogger.SetLogFacade(new Log());
+        }
     }
 }

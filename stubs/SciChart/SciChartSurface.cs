@@ -12,6 +12,7 @@ using System.Windows.Controls;
 using SciChart.Charting.Visuals.Axes;
 using SciChart.Charting.Visuals.RenderableSeries;
 using SciChart.Core.Framework;
+using SciChart.Core.Utility;
 
 namespace SciChart.Charting.Visuals
 {
@@ -29,6 +30,7 @@ namespace SciChart.Charting.Visuals
         {
             RenderableSeries = new ObservableCollection<FastLineRenderableSeries>();
             RenderableSeries.CollectionChanged += OnRenderableSeriesChanged;
+            Loaded += (sender, e) => SciChartLogger.Log("SciChartSurface loaded with {0} series", RenderableSeries.Count);
         }
 
         public ObservableCollection<FastLineRenderableSeries> RenderableSeries { get; }
