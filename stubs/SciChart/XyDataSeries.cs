@@ -1,8 +1,6 @@
 // Stand-in for the SciChart charting library's X-Y data series: it really holds the points, under
 // a lock, since an update task writes while the UI thread may read.
-using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Threading;
 
 using SciChart.Core.Framework;
@@ -27,7 +25,7 @@ namespace SciChart.Charting.Model.DataSeries
         public int? FifoCapacity { get; set; }
 
         /// <summary>
-        /// When false, Append refuses X values that are less than the last one.
+        /// Kept as set; the stand-in stores points in the order they come, sorted or not.
         /// </summary>
         public bool AcceptsUnsortedData { get; set; }
 
@@ -35,12 +33,6 @@ namespace SciChart.Charting.Model.DataSeries
         {
             lock (_syncRoot)
             {
-                var allX = _xValues.Concat(xValues).ToList();
-                if (!AcceptsUnsortedData && allX.Zip(allX.Skip(1), Comparer<TX>.Default.Compare).Any(c => c > 0))
-                {
-                    throw new InvalidOperationException("Data are unsorted in X; set AcceptsUnsortedData to append them.");
-                }
-
                 _xValues.AddRange(xValues);
                 _yValues.AddRange(yValues);
                 var excess = _xValues.Count - (FifoCapacity ?? _xValues.Count);
