@@ -143,12 +143,12 @@ namespace SciChartPerfTester.ViewModel
                     return;
                 }
 
+                // The running flag is flipped first, so the update loop sees it on its first pass
+                IsRunning = true;
+
                 // LongRunning gives the loop its own thread rather than holding a pool thread for
                 // as long as the chart runs.
                 _updateTask = Task.Factory.StartNew(() => UpdateTaskFunction(), TaskCreationOptions.LongRunning);
-
-                // The update task has been started now we can flip the running flag
-                IsRunning = true;
             }
         }
 
@@ -167,18 +167,19 @@ namespace SciChartPerfTester.ViewModel
                 // Flip the running bool... the update loop ends on its next pass
                 IsRunning = false;
 
-                // Waits at most 1.5 sleep intervals (40 ms gives 60 ms) for the loop to see the
+                // Waits 1.5 sleep intervals (40 ms gives 60 ms) for the loop to see the
                 // cleared flag.
                 if (!_updateTask.Wait(TimeSpan.FromMilliseconds(TimeToSleepInMs * _MaxSourceValue)))
                 {
-                    // If the update task doesn't stop when requested, we dispose it anyway
+                    // If the update task doesn't stop in time, we wait for it to end before
+                    // disposing it, so it cannot go on writing after Stop returns
                     try
                     {
+                        _updateTask.Wait();
                         _updateTask.Dispose();
                     }
                     catch (Exception e)
                     {
-                        // Since we don't Wait() for the task to dispose, Dispose() may throw an exception. This is expected and we can ignore it.
                         Log.D(string.Format("Exception on stopping: {0}", e));
                     }
                 }
@@ -207,7 +208,7 @@ namespace SciChartPerfTester.ViewModel
             DataSeriesA.AcceptsUnsortedData = true;
 
             // Fill the series with NaN values to prepare for time-series based updates
-            var indices = Enumerable.Range(0, NumPointsPerSeries + 1);
+            var indices = Enumerable.Range(0, NumPointsPerSeries);
             var yValues = indices.Select(i => double.NaN);
 
             DataSeriesA.Append(indices, yValues);
@@ -279,7 +280,7 @@ namespace SciChartPerfTester.ViewModel
                     for (var i = 0; i < numPointsToRender; i++)
                     {
                         // If current index is more than the size of data then reset it back to 0
-                        if (_currentIndex >= NumPointsPerSeries - 1)
+                        if (_currentIndex >= NumPointsPerSeries)
                         {
                             Log.D("Reseting currentIndex");
                             _currentIndex = 0;

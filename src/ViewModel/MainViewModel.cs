@@ -146,8 +146,8 @@ namespace SciChartPerfTester.ViewModel
         void DoOnAllCharts(Action<ChartViewModel> action)
         {
             // Runs the action on each chart in parallel, so actions must not depend on chart
-            // order. Stop can block each chart for up to 1.5 sleep intervals, and those waits
-            // overlap here.
+            // order. Stop blocks each chart until its update loop ends, and those waits overlap
+            // here.
             Charts.AsParallel().ForAll(c=>action(c));
         }
     }
