@@ -25,7 +25,7 @@ namespace SciChartPerfTester.ViewModel
         Task<bool> _updateTask;
 
         // DataSource Delta is the amount to increment sourceValue on every render
-        double _sourceDelta = 0.005;
+        double _sourceDelta = _SourceDelta;
         /// <summary>
         /// The sign of _sourceDelta flips at the limits, while this constant keeps the step size
         /// itself.
